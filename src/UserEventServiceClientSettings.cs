@@ -1,0 +1,16 @@
+using Libronix.Utility.Json;
+using Libronix.Utility.Json.Web;
+
+namespace Lorvinix.UserEvents.Client
+{
+    public sealed class UserEventServiceClientSettings : JsonWebServiceClientSettings
+    {
+        /// <summary>
+        /// The client constructor reads this value when it is created, so set it before
+        /// constructing the client.
+        /// </summary>
+        public JsonOutputSettings JsonOutputSettings => m_jsonOutputSettings;
+
+        private JsonOutputSettings m_jsonOutputSettings;
+    }
+}
