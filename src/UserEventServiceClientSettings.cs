@@ -9,7 +9,8 @@ namespace Lorvinix.UserEvents.Client
         /// The client constructor reads this value when it is created, so set it before
         /// constructing the client.
         /// </summary>
-        public JsonOutputSettings JsonOutputSettings => m_jsonOutputSettings;
+        public JsonOutputSettings JsonOutputSettings
+            { get => m_jsonOutputSettings; set => m_jsonOutputSettings = value; }
 
         private JsonOutputSettings m_jsonOutputSettings;
     }
