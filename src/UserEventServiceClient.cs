@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Libronix.Utility.Json;
@@ -33,7 +34,7 @@ namespace Lorvinix.UserEvents.Client
         /// </summary>
         protected override void OnRequestCreated(WebServiceRequestBase request)
         {
-            var additionalHeaders = new System.Net.WebHeaderCollection();
+            var additionalHeaders = new WebHeaderCollection();
             additionalHeaders["x-lorvinix-auth-version"] = "1.0";
 
             // A null header omits Authorization entirely; any non-null string, even empty, is sent
